@@ -261,7 +261,7 @@ public class GameMaster : MonoBehaviour
             SoundsLabel.color = Color.red;
             SoundsLabel.text = "关闭声音";
             // The font size is set only on the red states and never reset on the green ones, so
-            // after the first red frame the sound label keeps size 33.
+            // after its first red frame each label keeps size 33.
             SoundsLabel.fontSize = 33;
 
         }
@@ -277,7 +277,7 @@ public class GameMaster : MonoBehaviour
         {
             MusicLabel.color = Color.red;
             MusicLabel.text = "关闭音乐";
-            SoundsLabel.fontSize = 33;
+            MusicLabel.fontSize = 33;
             this.gameObject.GetComponent<AudioSource>().mute = true;
         }
         // Unlocking needs both no civilians left and the complete flag. It runs every frame while

@@ -100,7 +100,26 @@ public class MenuManager : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-
+				// The labels and the music follow the stored preferences every frame, as in
+				// GameMaster; the Escape check below may mute the music again.
+				if (PlayerPrefs.GetString ("SoundOn") == "True") {
+						SoundsLabel.text = "打开声音";
+						SoundsLabel.color = Color.green;
+				} else if (PlayerPrefs.GetString ("SoundOn") == "False") {
+						SoundsLabel.color = Color.red;
+						SoundsLabel.text = "关闭声音";
+						SoundsLabel.fontSize = 33;
+				}
+				if (PlayerPrefs.GetString ("MusicOn") == "True") {
+						MusicLabel.color = Color.green;
+						MusicLabel.text = "打开音乐";
+						gameObject.GetComponent<AudioSource> ().mute = false;
+				} else if (PlayerPrefs.GetString ("MusicOn") == "False") {
+						MusicLabel.color = Color.red;
+						MusicLabel.text = "关闭音乐";
+						MusicLabel.fontSize = 33;
+						gameObject.GetComponent<AudioSource> ().mute = true;
+				}
 
 				// GetKey stays true on every frame the key is held, not just the first.
 				if (Input.GetKey (KeyCode.Escape)) {
@@ -275,7 +294,7 @@ public class MenuManager : MonoBehaviour
 
 		public void Settings ()
 		{
-				
+				isSetting = true;
 
 		}
 
@@ -285,7 +304,7 @@ public class MenuManager : MonoBehaviour
 
 		if (isSetting==true) {
 			
-			
+			isSetting=false;
 			}
 			else if (isLevelS==true) {
 			// Clearing the flag lets the main menu panel take over on the next Update.
@@ -298,14 +317,25 @@ public class MenuManager : MonoBehaviour
 		}
 		public void SoundOnOff ()
 		{
-
-		
-		
-
+				// Flips and saves the stored string, as GameMaster's toggle does; Update recolours
+				// the label on the next frame.
+				if (PlayerPrefs.GetString ("SoundOn") == "True") {
+						PlayerPrefs.SetString ("SoundOn", "False");
+						PlayerPrefs.Save ();
+				} else if (PlayerPrefs.GetString ("SoundOn") == "False") {
+						PlayerPrefs.SetString ("SoundOn", "True");
+						PlayerPrefs.Save ();
+				}
 		}
 		public void MusicOnOff ()
 		{
-		
+				if (PlayerPrefs.GetString ("MusicOn") == "True") {
+						PlayerPrefs.SetString ("MusicOn", "False");
+						PlayerPrefs.Save ();
+				} else if (PlayerPrefs.GetString ("MusicOn") == "False") {
+						PlayerPrefs.SetString ("MusicOn", "True");
+						PlayerPrefs.Save ();
+				}
 		}
 
 		public void Store ()
