@@ -410,6 +410,7 @@ public class GameMaster : MonoBehaviour
             Player.gameObject.SetActive(false);
             PlayGame.gameObject.SetActive(false);
             PauseGame.gameObject.SetActive(true);
+            Setting.gameObject.SetActive(false);
             GamOver.gameObject.SetActive(false);
             Complet.gameObject.SetActive(false);
             CFPP.gameObject.SetActive(false);

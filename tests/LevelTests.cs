@@ -69,6 +69,12 @@ public class LevelTests : SceneTest
         Program.Do("SettingBAck");
         Assert.False(Shown("Setting"));
         Assert.True(Shown("Car") && Shown("GamePlay"));
+        // Opened from the pause screen, the settings go back to it.
+        Program.Do("Pause");
+        Program.Do("SettingFun");
+        Program.Do("SettingBAck");
+        Assert.True(Shown("Pause"));
+        Assert.False(Shown("Setting"));
     }
 
     [Fact]
