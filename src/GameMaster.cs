@@ -1,7 +1,4 @@
-using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
-using System.Security.Cryptography;
 
 /// <summary>
 /// Drives one level: builds it in Start from MenuManager.LevelNo, then each frame picks the visible

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Drives the main menu by showing one of four panels, chosen from three flags each frame. It also

@@ -64,7 +64,3 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
     }
 }
-
-namespace UnityEngine.UI
-{
-}
