@@ -33,9 +33,9 @@ public class MenuManager : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-			// The method is invoked by its name string, so renaming ys() stops this call without
+			// The method is invoked by its name string, so renaming ShowStartAd() stops this call without
 			// any compile error. It runs once, 3 seconds after Start.
-			Invoke("ys",3f);
+			Invoke("ShowStartAd",3f);
 		
 				gameObject.GetComponent<AudioSource> ().Play ();
 				// An unset key or any value other than "False" is stored back as "True", so sound
@@ -91,7 +91,7 @@ public class MenuManager : MonoBehaviour
 
 
 
-	public void ys()
+	public void ShowStartAd()
 	{
 		ADManager._instance.showInsertB();
 	}
