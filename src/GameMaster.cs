@@ -161,7 +161,7 @@ public class GameMaster : MonoBehaviour
             Targets[i].gameObject.SetActive(true);
             // Levels 4 to 7 move the car to Spawn1 but keep its scene rotation; levels 9 and 10
             // also take Spawn1's rotation.
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
         }
 
         else if (MenuManager.LevelNo == 5)
@@ -169,7 +169,7 @@ public class GameMaster : MonoBehaviour
             int i = MenuManager.LevelNo - 1;
             Passengers[i].gameObject.SetActive(true);
             Targets[i].gameObject.SetActive(true);
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
         }
 
         else if (MenuManager.LevelNo == 6)
@@ -177,7 +177,7 @@ public class GameMaster : MonoBehaviour
             int i = MenuManager.LevelNo - 1;
             Passengers[i].gameObject.SetActive(true);
             Targets[i].gameObject.SetActive(true);
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
         }
 
         else if (MenuManager.LevelNo == 7)
@@ -185,7 +185,7 @@ public class GameMaster : MonoBehaviour
             int i = MenuManager.LevelNo - 1;
             Passengers[i].gameObject.SetActive(true);
             Targets[i].gameObject.SetActive(true);
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
         }
         else if (MenuManager.LevelNo == 8)
         {
@@ -202,7 +202,7 @@ public class GameMaster : MonoBehaviour
 
 
 
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
             Player.transform.rotation = SpawnPoints[0].transform.rotation;
         }
 
@@ -211,7 +211,7 @@ public class GameMaster : MonoBehaviour
             int i = MenuManager.LevelNo - 1;
             Passengers[i].gameObject.SetActive(true);
             Targets[i].gameObject.SetActive(true);
-            Player.transform.position = SpawnPoints[0].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[0].transform.position;
             Player.transform.rotation = SpawnPoints[0].transform.rotation;
         }
 
@@ -221,7 +221,7 @@ public class GameMaster : MonoBehaviour
             Passengers[i].gameObject.SetActive(true);
             Targets[i].gameObject.SetActive(true);
             // Level 11 starts at the fourth spawn point, "Spawn4", with its rotation.
-            Player.transform.position = SpawnPoints[3].transform.position + new Vector3(0, 0, 0);
+            Player.transform.position = SpawnPoints[3].transform.position;
             Player.transform.rotation = SpawnPoints[3].transform.rotation;
         }
 
@@ -241,8 +241,7 @@ public class GameMaster : MonoBehaviour
         totalDinLeft =GameObject.FindGameObjectsWithTag("Civilian");
         int currentDinLeft = totalDinLeft.Length;
      
-        string result = string.Format("{0}", currentDinLeft);
-        dinoLabel.text = result;
+        dinoLabel.text = string.Format("{0}", currentDinLeft);
 
         if (PlayerPrefs.GetString("SoundOn") == "True")
         {

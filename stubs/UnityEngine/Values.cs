@@ -1,10 +1,7 @@
 // Stand-in for the Unity engine's value types: only the members that src/ and the example call.
 namespace UnityEngine
 {
-    public record struct Vector3(float x, float y, float z)
-    {
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    }
+    public record struct Vector3(float x, float y, float z);
 
     public record struct Quaternion(float x, float y, float z, float w);
 
