@@ -105,7 +105,7 @@ public class GameMaster : MonoBehaviour
         {            // loop set all Target where id is "Target1" to "Target12"
             Targets[i] = GameObject.Find("Target" + (i + 1));
             Targets[i].gameObject.SetActive(false);
-        };
+        }
 
         //set Passengers
 
@@ -127,7 +127,7 @@ public class GameMaster : MonoBehaviour
         for (int i = 0; i < 7; i++)
         {            // loop set all Spawn Points where id is "Spawn1" to "Spawn7"
             SpawnPoints[i] = GameObject.Find("Spawn" + (i + 1));
-        };
+        }
 
         // set level
 
